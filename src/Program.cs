@@ -149,6 +149,9 @@ namespace Rexifer
                         renameComplete = new System.Threading.ManualResetEvent(false);
                         renameComplete.Reset();
 
+                        // No message loop runs here, so the completion must not be posted to this
+                        // waiting thread (Mono keeps the dialogs' WindowsFormsSynchronizationContext).
+                        SynchronizationContext.SetSynchronizationContext(null);
                         Renamer renamer = new Renamer();
                         // Handlers must be assigned before Start, because Start attaches them to
                         // the worker only at that moment.

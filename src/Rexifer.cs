@@ -21,7 +21,9 @@ namespace Rexifer
     /// <summary>最後に选択したフォーマット</summary>
     Last,
     /// <summary>指定したフォーマット</summary>
-    Select
+    Select,
+    /// <summary>指定しない</summary>
+    None
   }
 
   /// <summary>
