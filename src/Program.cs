@@ -35,6 +35,8 @@ namespace Rexifer
             {
                 Debugger.Initialize();
                 Debugger.Add("Rexifer startup");
+                // Exif reads the media-created column of movies that this finds.
+                Utility.OS.Detect();
                 List<string> cArgs = new List<string>(Environment.GetCommandLineArgs());
                 // The first element is the executable path; what remains are the paths passed in.
                 cArgs.RemoveAt(0);
