@@ -24,7 +24,7 @@ namespace Rexifer {
         private bool _cancelCollspage { get; set; }
 
         private void initializeControl() {
-            SystemImageList.SetLVImageList(this.Handle);
+            SystemImageList.SetTVImageList(this.Handle);
             this.Dock = DockStyle.Fill;
             this.ShowPlusMinus = true;
             this.ShowRootLines = false;
@@ -177,9 +177,9 @@ namespace Rexifer {
             }
             TreeNode foundNode = null;
             // パスからノードを見つけて選択状態にする
-            if (Regex.IsMatch(path, @"^[A-Z]:")) {
-                // 基本ルートからの絶対パスの場合
-                string[] dirNames = path.Split(new char[] { '\\' });
+            if (Regex.IsMatch(path, @"^([A-Z]:|/)")) {
+                // 基本ルートからの絶対パスの場合 (このマシンの / で始まるパスはドライブ / から)
+                string[] dirNames = path.Split(new char[] { '\\', '/' });
                 if (dirNames.Length < 1) {
                     return MoveDirectoryResult.PathFaild;
                 }
@@ -196,7 +196,7 @@ namespace Rexifer {
                         // The depth of the documents folder sets the first path part to match. For
                         // example, a documents path of three parts starts matching dirNames at
                         // index 3.
-                        int index = shell.GetPath().Split(new char[] { '\\' }).Length;
+                        int index = shell.GetPath().Split(new char[] { '\\', '/' }).Length;
                         foundNode = this.searchTreeNodeByPath(this.BaseNodeDocuments, dirNames, index);
                     }
                 }
@@ -274,7 +274,7 @@ namespace Rexifer {
                     ShellItem shell = n.Tag as ShellItem;
                     // Children are matched on their own Path split at the same index, not on
                     // display text, so localized names do not matter.
-                    string[] dirName = shell.Path.Split(new char[] { '\\' });
+                    string[] dirName = shell.Path.Split(new char[] { '\\', '/' });
                     if (dirIndex < dirName.Length && dirName[dirIndex] == dirList[dirIndex]) {
                         TreeNode foundNode = this.searchTreeNodeByPath(n, dirList, dirIndex + 1);
                         if (foundNode != null) {
@@ -290,9 +290,9 @@ namespace Rexifer {
                 // ドライブの絶対パスの処理
                 foreach (TreeNode n in tn.Nodes) {
                     ShellItem shell = n.Tag as ShellItem;
-                    // Drive items carry a path such as "C:\"; trimming the backslashes compares it
-                    // with the first part "C:".
-                    if (shell.Path.Trim(new char[] { '\\' }) == dirList[dirIndex]) {
+                    // Drive items carry a path such as "C:\" or "/"; trimming the separators compares
+                    // it with the first part "C:" or "".
+                    if (shell.Path.Trim(new char[] { '\\', '/' }) == dirList[dirIndex]) {
                         return this.searchTreeNodeByPath(n, dirList, dirIndex + 1);
                     }
                 }
