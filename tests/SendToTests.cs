@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace Rexifer.Tests
+{
+    /// <summary>Renaming the paths passed on the command line, as Program.Main does, and the rules under it.</summary>
+    public class SendToTests
+    {
+        public SendToTests()
+        {
+            Settings.Current = new Settings();
+            SynchronizationContext.SetSynchronizationContext(null);
+        }
+
+        [Fact]
+        public void RenamesTheJpegsOfAFolderByShootingDate()
+        {
+            string dir = TestFiles.NewFolder();
+            TestFiles.Jpeg(Path.Combine(dir, "IMG_1.jpg"), "2021:05:06 07:08:09");
+            TestFiles.Jpeg(Path.Combine(dir, "IMG_2.jpg"), "2022:01:02 03:04:05");
+            File.WriteAllText(Path.Combine(dir, "note.txt"), "text");
+            Settings.Current.LastFormat = Settings.Current.FormatList[0];
+
+            object[] paths = FileControl.GetItemPathList(new[] { dir }, ItemListTarget.File, SearchOption.AllDirectories);
+            var completed = new ManualResetEvent(false);
+            var renamer = new Renamer();
+            renamer.RenameCompleted = (s, e) => completed.Set();
+            renamer.Start(paths);
+
+            Assert.True(completed.WaitOne(20000));
+            Assert.Equal(new[] { "20210506-070809-0.jpg", "20220102-030405-0.jpg", "note.txt" }, TestFiles.Names(dir));
+            Assert.Equal(2, Logger.RenameFileCount);
+        }
+
+        [Theory]
+        [InlineData("<y4><m2><d2>-<RN>", "")]
+        [InlineData("", "フォーマットが入力されていません。")]
+        [InlineData("<y4", "フォーマットの< と >の数が正しくありません。")]
+        [InlineData("<<y4>>", "フォーマットが正しくありません。")]
+        [InlineData("<y4>/<m2>", "フォーマットに使用できない文字が含まれています。")]
+        [InlineData("<MD1><\\><y4>", "移動先ディレクトリとセパレータを連続して使用することはできません。")]
+        [InlineData("<y4><\\><\\><m2>", "セパレータを連続して使用することはできません。")]
+        [InlineData("<\\><y4>", "セパレータを先頭と末尾に使用することはできません。")]
+        public void CheckNamesEachFaultOfAFormat(string format, string message)
+        {
+            Assert.Equal(message, RenameFormat.Check(format).TrimEnd('\n'));
+        }
+
+        [Fact]
+        public void TagsExpandToDateFolderNameAndFileTimeForFilesWithoutExif()
+        {
+            string dir = TestFiles.NewFolder();
+            string jpeg = TestFiles.Jpeg(Path.Combine(dir, "a.jpg"), "2021:05:06 07:08:09");
+            string text = Path.Combine(dir, "b.txt");
+            File.WriteAllText(text, "text");
+            File.SetLastWriteTime(text, new DateTime(2019, 2, 3, 4, 5, 6));
+            var items = new[] { new Exif(jpeg), new Exif(text) };
+
+            RenameTag.Initialize(null);
+            Settings.Current.FormatList[1].SetNewFileNames(items, null);
+
+            Assert.Equal(Path.Combine(dir, "20210506"), items[0].NewFileDirectory);
+            Assert.Equal("20210506-070809-0.jpg", items[0].NewFileName);
+            Assert.Equal(dir, items[1].NewFileDirectory);
+            Assert.Equal("20190203-040506-0.txt", items[1].NewFileName);
+            Assert.All(items, item => Assert.Equal(NewFileStatus.Ready, item.FileStatus));
+        }
+
+        [Fact]
+        public void RepetitionNumbersSkipTakenNamesAndNumberOnlyClashesWhenSet()
+        {
+            string dir = TestFiles.NewFolder();
+            File.WriteAllText(Path.Combine(dir, "20200101-100000-0.jpg"), "taken");
+            var items = new[] {
+                new Exif(TestFiles.Jpeg(Path.Combine(dir, "p1.jpg"), "2020:01:01 10:00:00")),
+                new Exif(TestFiles.Jpeg(Path.Combine(dir, "p2.jpg"), "2020:01:01 10:00:00")),
+                new Exif(TestFiles.Jpeg(Path.Combine(dir, "q.jpg"), "2021:01:01 00:00:00")) };
+
+            RenameTag.Initialize(null);
+            Settings.Current.FormatList[0].SetNewFileNames(items, null);
+            Assert.Equal(new[] { "20200101-100000-1.jpg", "20200101-100000-2.jpg", "20210101-000000-0.jpg" }, items.Select(i => i.NewFileName));
+
+            Settings.Current.RenameSettings.EnableAtRepetition = true;
+            File.Delete(Path.Combine(dir, "20200101-100000-0.jpg"));
+            RenameTag.Initialize(null);
+            Settings.Current.FormatList[0].SetNewFileNames(items, null);
+            Assert.Equal(new[] { "20200101-100000-0.jpg", "20200101-100000-1.jpg", "20210101-000000-.jpg" }, items.Select(i => i.NewFileName));
+        }
+    }
+}

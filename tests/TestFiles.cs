@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Rexifer.Tests
+{
+    /// <summary>Test input made in the test, and waiting for the program's background work.</summary>
+    internal static class TestFiles
+    {
+        public static string NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "rexifer-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>A JPEG holding only an Exif block with DateTimeOriginal ("yyyy:MM:dd HH:mm:ss").</summary>
+        public static string Jpeg(string path, string date)
+        {
+            var ms = new MemoryStream();
+            var w = new BinaryWriter(ms);
+            w.Write(new byte[] { 0x49, 0x49, 0x2A, 0 }); w.Write(8u);
+            w.Write((ushort)1); w.Write((ushort)0x8769); w.Write((ushort)4); w.Write(1u); w.Write(26u); w.Write(0u);
+            w.Write((ushort)1); w.Write((ushort)0x9003); w.Write((ushort)2); w.Write(20u); w.Write(44u); w.Write(0u);
+            w.Write(Encoding.ASCII.GetBytes(date + "\0"));
+            byte[] tiff = ms.ToArray();
+            int length = 2 + 6 + tiff.Length;
+            File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF, 0xE1, (byte)(length >> 8), (byte)length }
+                .Concat(Encoding.ASCII.GetBytes("Exif\0\0")).Concat(tiff).Concat(new byte[] { 0xFF, 0xD9 }).ToArray());
+            return path;
+        }
+
+        /// <summary>An MP4 without Exif whose moov/mvhd creation time is the given UTC time.</summary>
+        public static string Mp4(string path, DateTime utc)
+        {
+            uint seconds = (uint)(utc - new DateTime(1904, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+            byte[] mvhd = Box("mvhd", new byte[4].Concat(BigEndian(seconds)).Concat(BigEndian(seconds)).Concat(new byte[88]).ToArray());
+            File.WriteAllBytes(path, Box("ftyp", Encoding.ASCII.GetBytes("isom\0\0\0\0isommp41")).Concat(Box("moov", mvhd)).ToArray());
+            return path;
+        }
+
+        private static byte[] Box(string type, byte[] payload)
+        {
+            return BigEndian((uint)(8 + payload.Length)).Concat(Encoding.ASCII.GetBytes(type)).Concat(payload).ToArray();
+        }
+
+        private static byte[] BigEndian(uint value)
+        {
+            return BitConverter.GetBytes(value).Reverse().ToArray();
+        }
+
+        public static string[] Names(string dir)
+        {
+            return Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+        }
+
+        /// <summary>Runs this thread's message loop until done, as the program's window would.</summary>
+        public static void Pump(Func<bool> done)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+    }
+
+    /// <summary>Answers each message box the program shows with the given button and keeps its text.</summary>
+    internal sealed class MessageBoxAnswer : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+
+        public MessageBoxAnswer(DialogResult answer)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (form.GetType().Name != "MessageBoxForm") continue;
+                    Texts.Add((string)field(form, "msgbox_text"));
+                    Button[] buttons = ((Button[])field(form, "buttons")).Where(b => b != null).ToArray();
+                    (buttons.FirstOrDefault(b => b.DialogResult == answer) ?? buttons[0]).PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        private static object field(Form form, string name)
+        {
+            return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
