@@ -1,0 +1,75 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Rexifer.Tests
+{
+    /// <summary>The main window joining the tree, list, format bar and rename panel.</summary>
+    public class MainWindowTests
+    {
+        private readonly string dir = TestFiles.NewFolder();
+
+        public MainWindowTests()
+        {
+            Settings.Current = new Settings();
+            Settings.Current.LastDirectoryPath = dir;
+            Settings.Current.UpdateCheckOnStartup = false;
+        }
+
+        private static T find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void RenameButtonRenamesTheCheckedFilesOfTheStartFolder()
+        {
+            TestFiles.Jpeg(Path.Combine(dir, "a.jpg"), "2021:05:06 07:08:09");
+            TestFiles.Jpeg(Path.Combine(dir, "b.jpg"), "2022:01:02 03:04:05");
+            Settings.Current.RenameSettings.ShowFileList = false;
+            Settings.Current.RenameSettings.ShowResult = false;
+            Settings.Current.RenameSettings.PlaySound = false;
+
+            using (var answer = new MessageBoxAnswer(DialogResult.OK))
+            using (var main = new FrmMain())
+            {
+                main.Show();
+                var list = find<ExplorerListView>(main, "lvExplorer");
+                var panel = find<OptionRenameSetting>(main, "optRename");
+                TestFiles.Pump(() => list.ItemCount == 2);
+
+                panel.RenameExecute();
+                TestFiles.Pump(() => answer.Texts.Count == 1);
+                Assert.Equal("リネームするファイル、フォルダにチェックを付けてください。", answer.Texts[0]);
+
+                foreach (ListViewItem item in list.Items) item.Checked = true;
+                panel.RenameExecute();
+                TestFiles.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == "20210506-070809-0.jpg"));
+                Assert.Equal(new[] { "20210506-070809-0.jpg", "20220102-030405-0.jpg" }, TestFiles.Names(dir));
+            }
+        }
+
+        [Fact]
+        public void ClosingSavesTheWindowAndTheNextStartLoadsIt()
+        {
+            using (var main = new FrmMain())
+            {
+                main.Show();
+                main.Size = new Size(900, 700);
+                find<SplitContainer>(main, "scRename").SplitterDistance = 650;
+                find<ExplorerListView>(main, "lvExplorer").Columns[0].Width = 123;
+                main.Close();
+            }
+
+            Settings.Load();
+            File.Delete(FileControl.GetExecutableFilePath("settings.xml"));
+            Assert.Equal(900, Settings.Current.MainFormPotition.Width);
+            Assert.Equal(650, Settings.Current.RenameSpritterDistance);
+            Assert.Equal(123, Settings.Current.MainColumnsWidth[0]);
+            Assert.Equal(dir, Settings.Current.LastDirectoryPath);
+            Assert.Equal(Settings.Current.FormatList[0], Settings.Current.LastFormat);
+        }
+    }
+}
