@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using Rexifer.Properties;
 
@@ -37,7 +38,8 @@ namespace Rexifer
 					MessageBoxC.Show(OwnerWindow.Main, "更新確認に失敗しました。", "更新確認", MessageBoxButtons.OK, MessageBoxIcon.None);
 				}
 			}
-			else if (latest > new Version(Application.ProductVersion))
+			// このプログラムのバージョン (Application.ProductVersion と同じ値)
+			else if (latest > Assembly.GetExecutingAssembly().GetName().Version)
 			{
 				if (MessageBoxC.Show(OwnerWindow.Main, "新しいバージョン (Ver." + latest + ") が公開されています。\nWebページを開きますか？", "更新確認", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
 				{

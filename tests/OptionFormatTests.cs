@@ -1,0 +1,44 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace Rexifer.Tests
+{
+    /// <summary>The options dialog's Format tab, through FrmOption's own load, check and save.</summary>
+    public class OptionFormatTests
+    {
+        [Fact]
+        public void FormatTabAddsAnEntryRefusesABadPatternAndSavesTheStartFormat()
+        {
+            Settings.Current = new Settings();
+            using (var answer = new MessageBoxAnswer(DialogResult.OK))
+            using (var option = new FrmOption(OptionTabIndex.Format))
+            {
+                option.Show();
+                var grid = (DataGridView)option.Controls.Find("dgvFormat", true)[0];
+                var ok = (Button)option.Controls.Find("btnOk", true)[0];
+                Assert.Equal(3, grid.Rows.Count);
+
+                grid.Rows.Add("日付のみ", "<y4>-<m2>-<d2");
+                grid.Rows[2].Cells[1].Value = "<y4>-<m2>-<d2";
+                Assert.True(option.Controls.Find("btnApply", true)[0].Enabled);
+                ((RadioButton)option.Controls.Find("rbStartupSelect", true)[0]).Checked = true;
+                ((ComboBox)option.Controls.Find("cbSelectFormat", true)[0]).SelectedIndex = 2;
+                option.Controls.Find("tbNoExifFormat", true)[0].Text = "<Wy4>_<RN>";
+
+                ok.PerformClick();
+                Assert.Equal(DialogResult.None, option.DialogResult);
+                Assert.Contains("フォーマット3 (日付のみ)：フォーマットの< と >の数が正しくありません。", answer.Texts[0]);
+
+                grid.Rows[2].Cells[1].Value = "<y4>-<m2>-<d2>";
+                ok.PerformClick();
+                Assert.Equal(DialogResult.OK, option.DialogResult);
+            }
+
+            Assert.Equal(3, Settings.Current.FormatList.Length);
+            Assert.Equal(StartupFormat.Select, Settings.Current.StartupFormat);
+            Assert.Equal(new RenameFormat("日付のみ", "<y4>-<m2>-<d2>"), Settings.Current.SelectFormat);
+            Assert.Equal("<Wy4>_<RN>", Settings.Current.NoExifFileFormat);
+            System.IO.File.Delete(FileControl.GetExecutableFilePath("settings.xml"));
+        }
+    }
+}
