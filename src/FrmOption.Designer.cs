@@ -105,7 +105,6 @@ namespace Rexifer
 			// btnOk
 			// 
 			this.btnOk.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right ) ) );
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point( 428, 3 );
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size( 94, 28 );

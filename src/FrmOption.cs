@@ -117,18 +117,17 @@ namespace Rexifer
 			// 設定をチェック
 			var message = checkSettings();
 
-			// When the check passes, nothing is done here beyond saving. The button's designer
-			// DialogResult.OK then closes the dialog.
+			// When the check passes, the settings are saved and the dialog closes with OK. btnOk
+			// carries no DialogResult of its own: Mono closes a modal form as soon as it is set.
 			if ( string.IsNullOrEmpty( message ) )
 			{
 				// 設定を保存
 				saveSettings();
+				DialogResult = DialogResult.OK;
 			}
 			else
 			{
-				// Setting DialogResult to None cancels the close that btnOk's DialogResult.OK
-				// would cause. This keeps the dialog open so the user can fix the input.
-				DialogResult = DialogResult.None;
+				// The dialog stays open so the user can fix the input.
 				MessageBoxC.Show( OwnerWindow.Option, message, "オプション OK", MessageBoxButtons.OK, MessageBoxIcon.None );
 			}
 

@@ -281,7 +281,7 @@ namespace Rexifer
 			this.dgvFormat.Size = new Size(486, 255);
 			this.dgvFormat.TabIndex = 1;
 			this.dgvFormat.CellValueChanged += new DataGridViewCellEventHandler(this.dgvFormat_Changed);
-			this.dgvFormat.RowsRemoved += new DataGridViewRowsRemovedEventHandler(this.dgvFormat_Changed);
+			this.dgvFormat.UserDeletedRow += new DataGridViewRowEventHandler(this.dgvFormat_Changed);
 			// 
 			// colName
 			// 
