@@ -352,22 +352,12 @@ namespace Rexifer
 		/// </summary>
 		private void renameCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			Logger.StopTimer(); //ストップウォッチ停止
-
-			string status = Logger.RenameFileCount.ToString("#,##0") + "/" + Logger.FileCount.ToString("#,##0");
-			if (e.Cancelled)
-			{
-				Logger.AddMessage("【リネームがキャンセルされました】");
-			}
-			Logger.AddMessage("\n" + status + "ファイル リネーム完了");
-			Logger.AddMessage("処理時間 : " + Logger.TimeString);
-			Logger.Save();
-			Debugger.Add("Rename completed " + status + " files (" + Logger.TimeString + ")");
+			string messageResult = Program.SaveRenameLog(e);
 
 			this.sb.ProgressVisible = false;
 			if (Settings.Current.RenameSettings.ShowResult)
 			{
-				MessageBoxC.Show(OwnerWindow.Main, status + "ファイル リネーム完了しました (" + Logger.TimeString + ")", "リネーム", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBoxC.Show(OwnerWindow.Main, messageResult, "リネーム", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			else if (Settings.Current.RenameSettings.PlaySound)
 			{

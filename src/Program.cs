@@ -205,6 +205,30 @@ namespace Rexifer
 		private static void renameCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			// Must end with renameComplete.Set(), or Main keeps waiting.
+			string messageResult = SaveRenameLog(e);
+
+			//結果を表示
+			if (Settings.Current.RenameSettings.ShowResult)
+			{
+				MessageBox.Show(messageResult, "Rexifer リネーム (送る)", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+			//システム音で終了を知らせる
+			else if (Settings.Current.RenameSettings.PlaySound)
+			{
+				// The sound plays only when the result message is turned off.
+				System.Media.SystemSounds.Asterisk.Play();
+			}
+
+			//シグナル送信
+			renameComplete.Set();
+		}
+
+		/// <summary>
+		/// リネーム完了時のログ保存 (メインウィンドウと共用)
+		/// </summary>
+		/// <returns>結果のメッセージ</returns>
+		internal static string SaveRenameLog(RunWorkerCompletedEventArgs e)
+		{
 			Logger.StopTimer(); //ストップウォッチ停止
 
 			//結果作成
@@ -227,20 +251,7 @@ namespace Rexifer
 			//デバッグ用
 			Debugger.Add("Rename completed " + status + " files (" + Logger.TimeString + ")");
 
-			//結果を表示
-			if (Settings.Current.RenameSettings.ShowResult)
-			{
-				MessageBox.Show(messageResult, "Rexifer リネーム (送る)", MessageBoxButtons.OK, MessageBoxIcon.Information);
-			}
-			//システム音で終了を知らせる
-			else if (Settings.Current.RenameSettings.PlaySound)
-			{
-				// The sound plays only when the result message is turned off.
-				System.Media.SystemSounds.Asterisk.Play();
-			}
-
-			//シグナル送信
-			renameComplete.Set();
+			return messageResult;
 		}
 	}
 }
