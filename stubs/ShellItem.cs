@@ -78,7 +78,7 @@ namespace Rexifer
                 List<string> paths = new List<string>();
                 foreach (DirectoryInfo d in new DirectoryInfo(this.Path).GetDirectories())
                 {
-                    if ((d.Attributes & FileAttributes.Hidden) == 0 && !d.Name.StartsWith("."))
+                    if ((d.Attributes & FileAttributes.Hidden) == 0)
                     {
                         paths.Add(d.FullName);
                     }
