@@ -267,7 +267,7 @@ namespace Rexifer
 			// the checked rows.
 			if(!Items[i].Checked)
 			{
-				if(Items[i].Tag != null) htItemPath.Remove(Items[i].Tag);
+				htItemPath.Remove(getItemPath(Items[i]));
 				this.Items.RemoveAt(i);
 			}
 		}

@@ -276,15 +276,13 @@ namespace Rexifer {
                     // display text, so localized names do not matter.
                     string[] dirName = shell.Path.Split(new char[] { '\\', '/' });
                     if (dirIndex < dirName.Length && dirName[dirIndex] == dirList[dirIndex]) {
-                        TreeNode foundNode = this.searchTreeNodeByPath(n, dirList, dirIndex + 1);
-                        if (foundNode != null) {
-                            return foundNode;
-                        }
-                        // When a folder matches but nothing below it does, the search stops there
-                        // and leaves the deepest matched folder selected.
-                        this.SelectedNode = n;
-                        return null;
+                        return this.searchTreeNodeByPath(n, dirList, dirIndex + 1);
                     }
+                }
+                // When a folder matches but nothing below it does, the search stops there
+                // and leaves the deepest matched folder selected.
+                if (dirIndex > 1) {
+                    this.SelectedNode = tn;
                 }
             } else {
                 // ドライブの絶対パスの処理

@@ -121,6 +121,7 @@ namespace Rexifer
 			// 
 			// sb
 			// 
+			this.sb.AutoSize = false;
 			this.sb.Location = new System.Drawing.Point(0, 556);
 			this.sb.Name = "sb";
 			this.sb.Size = new System.Drawing.Size(800, 22);

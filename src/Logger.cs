@@ -167,17 +167,21 @@ namespace Rexifer
         {
             try
             {
-                string path = FileControl.GetExecutableFilePath(Resources.LogFileName);
-                // FileMode.Create overwrites the previous run's log each time.
-                using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+                // With logging off no log is written and an older one is left; the undo list is still saved below.
+                if (Settings.Current.Logging)
                 {
-                    // The log is written in code page 932 rather than UTF-8.
-                    using (StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.GetEncoding(932)))
+                    string path = FileControl.GetExecutableFilePath(Resources.LogFileName);
+                    // FileMode.Create overwrites the previous run's log each time.
+                    using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
                     {
-                        sw.Write(sbLog.ToString());
-                        sw.Close();
+                        // The log is written in code page 932 rather than UTF-8.
+                        using (StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.GetEncoding(932)))
+                        {
+                            sw.Write(sbLog.ToString());
+                            sw.Close();
+                        }
+                        fs.Close();
                     }
-                    fs.Close();
                 }
             }
             catch

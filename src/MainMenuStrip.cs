@@ -579,12 +579,8 @@ namespace Rexifer
         /// <param name="e">マウス情報</param>
         private void tsmiHelpUpdate_Click(object sender, EventArgs e)
         {
-            if (Settings.Current.UpdateCheckOnStartup)
-            {
-                // Nothing happens here unless the update-check setting is on. The checker gets the
-                // parent form, which is null if the strip is not hosted directly on a form.
-                new UpdateChecker(UpdateCheckMode.User, this.Parent as Form);
-            }
+            // The checker gets the parent form, which is null if the strip is not hosted directly on a form.
+            new UpdateChecker(UpdateCheckMode.User, this.Parent as Form);
         }
 
         #endregion

@@ -31,6 +31,7 @@ namespace Rexifer
 		private ComboBox cbSelectFormat;
 		private GroupBox gbNoExifFormat;
 		private AutoSelectTextBox tbNoExifFormat;
+		private DataGridViewRow selectRow;
 
 		public OptionFormat()
 		{
@@ -178,7 +179,8 @@ namespace Rexifer
 		/// </summary>
 		private void loadFormatNames()
 		{
-			int select = cbSelectFormat.SelectedIndex;
+			// The choice follows its row, so rows added, deleted or renamed around it leave it on the same entry.
+			int select = (selectRow != null && selectRow.DataGridView == dgvFormat) ? selectRow.Index : -1;
 			cbSelectFormat.Items.Clear();
 			foreach (RenameFormat format in getFormats())
 			{
@@ -197,6 +199,15 @@ namespace Rexifer
 		private void dgvFormat_Changed(object sender, EventArgs e)
 		{
 			loadFormatNames();
+			settings_Changed(sender, e);
+		}
+
+		/// <summary>
+		/// 起動時のフォーマットが選択されました。
+		/// </summary>
+		private void cbSelectFormat_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			selectRow = (cbSelectFormat.SelectedIndex < 0) ? null : dgvFormat.Rows[cbSelectFormat.SelectedIndex];
 			settings_Changed(sender, e);
 		}
 
@@ -281,7 +292,7 @@ namespace Rexifer
 			this.dgvFormat.Size = new Size(486, 255);
 			this.dgvFormat.TabIndex = 1;
 			this.dgvFormat.CellValueChanged += new DataGridViewCellEventHandler(this.dgvFormat_Changed);
-			this.dgvFormat.UserDeletedRow += new DataGridViewRowEventHandler(this.dgvFormat_Changed);
+			this.dgvFormat.RowsRemoved += new DataGridViewRowsRemovedEventHandler(this.dgvFormat_Changed);
 			// 
 			// colName
 			// 
@@ -340,7 +351,7 @@ namespace Rexifer
 			this.cbSelectFormat.Name = "cbSelectFormat";
 			this.cbSelectFormat.Size = new Size(200, 20);
 			this.cbSelectFormat.TabIndex = 2;
-			this.cbSelectFormat.SelectedIndexChanged += new EventHandler(this.settings_Changed);
+			this.cbSelectFormat.SelectedIndexChanged += new EventHandler(this.cbSelectFormat_SelectedIndexChanged);
 			// 
 			// rbStartupNone
 			// 

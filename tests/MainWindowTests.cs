@@ -18,7 +18,7 @@ namespace Rexifer.Tests
             Settings.Current.UpdateCheckOnStartup = false;
         }
 
-        private static T find<T>(Form form, string name) where T : Control
+        private static T find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
         }
@@ -49,6 +49,57 @@ namespace Rexifer.Tests
                 TestFiles.Pump(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == "20210506-070809-0.jpg"));
                 Assert.Equal(new[] { "20210506-070809-0.jpg", "20220102-030405-0.jpg" }, TestFiles.Names(dir));
             }
+        }
+
+        [Fact]
+        public void ToolMenuUndoGivesTheRenamedFilesTheirOldNamesBack()
+        {
+            TestFiles.Jpeg(Path.Combine(dir, "a.jpg"), "2021:05:06 07:08:09");
+            TestFiles.Jpeg(Path.Combine(dir, "b.jpg"), "2022:01:02 03:04:05");
+            Settings.Current.RenameSettings.ShowFileList = false;
+            Settings.Current.RenameSettings.ShowResult = false;
+            string undo = FileControl.GetExecutableFilePath(Properties.Resources.UndoInfoFileName);
+            File.Delete(undo);
+
+            using (var main = new FrmMain())
+            using (var answer = new Timer { Interval = 50 })
+            {
+                main.Show();
+                var list = find<ExplorerListView>(main, "lvExplorer");
+                TestFiles.Pump(() => list.ItemCount == 2);
+                foreach (ListViewItem item in list.Items) item.Checked = true;
+                find<OptionRenameSetting>(main, "optRename").RenameExecute();
+                TestFiles.Pump(() => File.Exists(undo));
+
+                // The undo dialog lists what can go back; its 元に戻す button is pressed once the list is made.
+                answer.Tick += (s, e) =>
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FrmUndo);
+                    if (form != null && find<StatusBar>(form, "sb").Status.Contains("戻すことが可能"))
+                        find<ToolStrip>(form, "ts").Items["btnUndo"].PerformClick();
+                };
+                answer.Start();
+                TestFiles.MenuItem(main.MainMenuStrip, "直前のリネームを戻す(&U)").PerformClick();
+                TestFiles.Pump(() => File.Exists(Path.Combine(dir, "a.jpg")) && File.Exists(Path.Combine(dir, "b.jpg")));
+                Assert.Equal(new[] { "a.jpg", "b.jpg" }, TestFiles.Names(dir));
+                Assert.False(File.Exists(undo));
+            }
+        }
+
+        [Fact]
+        public void StartAndExitKeepTheFilterSplitter()
+        {
+            Settings.Current.FilterSpritterDistance = 300;
+            using (var main = new FrmMain())
+            {
+                main.Show();
+                TestFiles.Pump(() => find<StatusBar>(main, "sb").Status != string.Empty);
+                main.Close();
+            }
+
+            Settings.Load();
+            File.Delete(FileControl.GetExecutableFilePath("settings.xml"));
+            Assert.Equal(300, Settings.Current.FilterSpritterDistance);
         }
 
         [Fact]

@@ -40,5 +40,39 @@ namespace Rexifer.Tests
             Assert.Equal("<Wy4>_<RN>", Settings.Current.NoExifFileFormat);
             System.IO.File.Delete(FileControl.GetExecutableFilePath("settings.xml"));
         }
+
+        [Fact]
+        public void StartFormatStaysOnItsEntryWhenARowAboveIsDeletedAndIsClearedWithIt()
+        {
+            Settings.Current = new Settings();
+            RenameFormat second = Settings.Current.FormatList[1];
+            using (var answer = new MessageBoxAnswer(DialogResult.OK))
+            using (var option = new FrmOption(OptionTabIndex.Format))
+            {
+                option.Show();
+                var grid = (DataGridView)option.Controls.Find("dgvFormat", true)[0];
+                var ok = (Button)option.Controls.Find("btnOk", true)[0];
+                ((RadioButton)option.Controls.Find("rbStartupSelect", true)[0]).Checked = true;
+                ((ComboBox)option.Controls.Find("cbSelectFormat", true)[0]).SelectedIndex = 1;
+
+                deleteFirstRow(grid);
+                ok.PerformClick();
+                Assert.Equal(second, Settings.Current.SelectFormat);
+
+                deleteFirstRow(grid);
+                ok.PerformClick();
+                Assert.Contains("起動時のフォーマットが選択されていません。", answer.Texts[0]);
+            }
+            System.IO.File.Delete(FileControl.GetExecutableFilePath("settings.xml"));
+        }
+
+        /// <summary>Selects the first row and presses Delete, as the user deletes a row.</summary>
+        private static void deleteFirstRow(DataGridView grid)
+        {
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            grid.Rows[0].Selected = true;
+            typeof(DataGridView).GetMethod("ProcessDeleteKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { Keys.Delete });
+        }
     }
 }

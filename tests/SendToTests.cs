@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Rexifer.Tests
@@ -12,6 +14,8 @@ namespace Rexifer.Tests
         public SendToTests()
         {
             Settings.Current = new Settings();
+            // Program.Main takes the last format (or the first) before renaming or showing the file list.
+            Settings.Current.LastFormat = Settings.Current.FormatList[0];
             SynchronizationContext.SetSynchronizationContext(null);
         }
 
@@ -22,17 +26,87 @@ namespace Rexifer.Tests
             TestFiles.Jpeg(Path.Combine(dir, "IMG_1.jpg"), "2021:05:06 07:08:09");
             TestFiles.Jpeg(Path.Combine(dir, "IMG_2.jpg"), "2022:01:02 03:04:05");
             File.WriteAllText(Path.Combine(dir, "note.txt"), "text");
-            Settings.Current.LastFormat = Settings.Current.FormatList[0];
 
+            sendTo(dir);
+            Assert.Equal(new[] { "20210506-070809-0.jpg", "20220102-030405-0.jpg", "note.txt" }, TestFiles.Names(dir));
+            Assert.Equal(2, Logger.RenameFileCount);
+        }
+
+        /// <summary>Renames a folder's files and saves the log, as Program.Main and its completion do.</summary>
+        private static void sendTo(string dir)
+        {
             object[] paths = FileControl.GetItemPathList(new[] { dir }, ItemListTarget.File, SearchOption.AllDirectories);
             var completed = new ManualResetEvent(false);
             var renamer = new Renamer();
-            renamer.RenameCompleted = (s, e) => completed.Set();
+            renamer.RenameCompleted = (s, e) => { Program.SaveRenameLog(e); completed.Set(); };
             renamer.Start(paths);
-
             Assert.True(completed.WaitOne(20000));
-            Assert.Equal(new[] { "20210506-070809-0.jpg", "20220102-030405-0.jpg", "note.txt" }, TestFiles.Names(dir));
-            Assert.Equal(2, Logger.RenameFileCount);
+        }
+
+        [Fact]
+        public void LogIsWrittenOnlyWhenLoggingIsOnAndTheUndoFileAlways()
+        {
+            string log = FileControl.GetExecutableFilePath(Properties.Resources.LogFileName);
+            string undo = FileControl.GetExecutableFilePath(Properties.Resources.UndoInfoFileName);
+            File.WriteAllText(log, "older");
+            File.Delete(undo);
+            Settings.Current.Logging = false;
+            string dir = TestFiles.NewFolder();
+            TestFiles.Jpeg(Path.Combine(dir, "a.jpg"), "2021:05:06 07:08:09");
+
+            sendTo(dir);
+            Assert.Equal("older", File.ReadAllText(log));
+            Assert.True(File.Exists(undo));
+
+            Settings.Current.Logging = true;
+            TestFiles.Jpeg(Path.Combine(dir, "b.jpg"), "2022:01:02 03:04:05");
+            sendTo(dir);
+            Assert.StartsWith("Rexifer", File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void MoveAfterRenameTakesJpegsToTheirTypeFolderOrToTheFolderOfTheirMakerRule()
+        {
+            string dir = TestFiles.NewFolder(), photos = TestFiles.NewFolder(), canon = TestFiles.NewFolder();
+            TestFiles.Jpeg(Path.Combine(dir, "a.jpg"), "2021:05:06 07:08:09");
+            Settings.Current.MoveAfterRename = true;
+            Settings.Current.MoveDirectoryPathExif = photos;
+            sendTo(dir);
+            Assert.Equal(new[] { "20210506-070809-0.jpg" }, TestFiles.Names(photos));
+
+            TestFiles.Jpeg(Path.Combine(dir, "c.jpg"), "2022:01:01 00:00:00", "Canon");
+            TestFiles.Jpeg(Path.Combine(dir, "n.jpg"), "2023:01:01 00:00:00", "NIKON");
+            Settings.Current.MoveType = FileMoveType.Divide;
+            Settings.Current.DivideSettings = new[] { new CompareData { ID = DataTagId.Maker, CompareType = CompareType.Equal, Value1 = "Canon", MoveDirectoryPath = canon } };
+            // FrmOption's OK saves and loads the settings, which builds each rule's comparer.
+            Settings.Current.Save();
+            Settings.Load();
+            File.Delete(FileControl.GetExecutableFilePath("settings.xml"));
+            sendTo(dir);
+            Assert.Equal(new[] { "20220101-000000-0.jpg" }, TestFiles.Names(canon));
+            Assert.Equal(new[] { "20230101-000000-0.jpg" }, TestFiles.Names(dir));
+        }
+
+        [Fact]
+        public void FileListTakesBackTheFilesItsUpdateRemoved()
+        {
+            string dir = TestFiles.NewFolder();
+            string[] paths = new[] { "a", "b", "c" }.Select(n => TestFiles.Jpeg(Path.Combine(dir, n + ".jpg"), "2021:05:06 07:08:09")).ToArray();
+            Settings.Current.FileListShowConfirm = false;
+            using (var files = new FrmFileList(paths))
+            {
+                files.Show();
+                var list = (FileList)files.Controls.Find("lvFileList", true)[0];
+                var ts = (ToolStrip)files.Controls.Find("ts", true)[0];
+                TestFiles.Pump(() => ts.Enabled && list.ItemCount == 3);
+                list.Items[1].Checked = list.Items[2].Checked = false;
+                ts.Items["btnUpdate"].PerformClick();
+                TestFiles.Pump(() => ts.Enabled && list.ItemCount == 1);
+
+                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { drop });
+                TestFiles.Pump(() => ts.Enabled && list.ItemCount == 3);
+            }
         }
 
         [Theory]

@@ -22,14 +22,16 @@ namespace Rexifer.Tests
             string sub = Directory.CreateDirectory(Path.Combine(dir, "a")).FullName;
             using (var tree = new ExplorerTreeViewWnd())
             {
-                ShellItem listed = null;
-                tree.ViewList = (s, item) => listed = item;
+                var listed = new System.Collections.Generic.List<string>();
+                tree.ViewList = (s, item) => listed.Add(item.Path);
                 tree.LoadRootNode();
 
                 Assert.Equal(MoveDirectoryResult.Success, tree.OpenDirectory(sub, true));
                 Assert.Equal(sub, tree.SelectedItemPath);
-                Assert.Equal(sub, listed.Path);
-                Assert.Equal(MoveDirectoryResult.NotFound, tree.OpenDirectory(Path.Combine(dir, "missing"), true));
+                Assert.Equal(new[] { sub }, listed);
+                // A path not found leaves its deepest existing folder selected and listed, once.
+                Assert.Equal(MoveDirectoryResult.NotFound, tree.OpenDirectory(Path.Combine(dir, "missing", "deeper"), true));
+                Assert.Equal(new[] { sub, dir }, listed);
             }
 
             using (var bar = new ToolStripDirectory())

@@ -23,15 +23,19 @@ namespace Rexifer.Tests
             return dir;
         }
 
-        /// <summary>A JPEG holding only an Exif block with DateTimeOriginal ("yyyy:MM:dd HH:mm:ss").</summary>
-        public static string Jpeg(string path, string date)
+        /// <summary>A JPEG holding only an Exif block with DateTimeOriginal ("yyyy:MM:dd HH:mm:ss") and, if given, the maker (Make).</summary>
+        public static string Jpeg(string path, string date, string make = null)
         {
             var ms = new MemoryStream();
             var w = new BinaryWriter(ms);
+            ushort entries = (ushort)(make == null ? 1 : 2);
+            uint exifIfd = 8u + 2u + 12u * entries + 4u, dateAt = exifIfd + 18u;
             w.Write(new byte[] { 0x49, 0x49, 0x2A, 0 }); w.Write(8u);
-            w.Write((ushort)1); w.Write((ushort)0x8769); w.Write((ushort)4); w.Write(1u); w.Write(26u); w.Write(0u);
-            w.Write((ushort)1); w.Write((ushort)0x9003); w.Write((ushort)2); w.Write(20u); w.Write(44u); w.Write(0u);
-            w.Write(Encoding.ASCII.GetBytes(date + "\0"));
+            w.Write(entries);
+            if (make != null) { w.Write((ushort)0x010F); w.Write((ushort)2); w.Write((uint)make.Length + 1); w.Write(dateAt + 20u); }
+            w.Write((ushort)0x8769); w.Write((ushort)4); w.Write(1u); w.Write(exifIfd); w.Write(0u);
+            w.Write((ushort)1); w.Write((ushort)0x9003); w.Write((ushort)2); w.Write(20u); w.Write(dateAt); w.Write(0u);
+            w.Write(Encoding.ASCII.GetBytes(date + "\0" + (make == null ? "" : make + "\0")));
             byte[] tiff = ms.ToArray();
             int length = 2 + 6 + tiff.Length;
             File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF, 0xE1, (byte)(length >> 8), (byte)length }
@@ -61,6 +65,20 @@ namespace Rexifer.Tests
         public static string[] Names(string dir)
         {
             return Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+        }
+
+        /// <summary>The menu item of a strip with this text, at any depth.</summary>
+        public static ToolStripMenuItem MenuItem(ToolStrip strip, string text)
+        {
+            var items = new Stack<ToolStripItem>(strip.Items.Cast<ToolStripItem>());
+            while (items.Count > 0)
+            {
+                var item = items.Pop() as ToolStripMenuItem;
+                if (item == null) continue;
+                if (item.Text == text) return item;
+                foreach (ToolStripItem sub in item.DropDownItems) items.Push(sub);
+            }
+            throw new ArgumentException(text);
         }
 
         /// <summary>Runs this thread's message loop until done, as the program's window would.</summary>

@@ -39,10 +39,15 @@ namespace Rexifer.Tests
 
         private string[] check(UpdateCheckMode mode)
         {
+            return check(() => new UpdateChecker(mode, null));
+        }
+
+        private string[] check(Action start)
+        {
             int before = requests;
             using (var answer = new MessageBoxAnswer(DialogResult.No))
             {
-                new UpdateChecker(mode, null);
+                start();
                 TestFiles.Pump(() => answer.Texts.Count > 0 || requests > before);
                 for (int i = 0; i < 50; i++) { Application.DoEvents(); Thread.Sleep(10); }
                 return answer.Texts.ToArray();
@@ -67,6 +72,30 @@ namespace Rexifer.Tests
                 listener.Stop();
             }
             Assert.Equal(new[] { "更新確認に失敗しました。" }, check(UpdateCheckMode.User));
+        }
+
+        [Fact]
+        public void HelpMenuChecksWhenTheCheckAtStartIsOff()
+        {
+            Settings.Current = new Settings();
+            Settings.Current.UpdateCheckOnStartup = false;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Version current = typeof(UpdateChecker).Assembly.GetName().Version;
+            string newer = new Version(current.Major, current.Minor, current.Build + 1).ToString();
+
+            using (HttpListener listener = serve())
+            using (var main = new FrmMain())
+            {
+                served = newer;
+                main.Show();
+                for (int i = 0; i < 100; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.Equal(0, requests);
+                ToolStripMenuItem update = TestFiles.MenuItem(main.MainMenuStrip, "更新確認(&U)");
+                Assert.Equal(new[] { "新しいバージョン (Ver." + newer + ") が公開されています。\nWebページを開きますか？" }, check(update.PerformClick));
+                served = current.ToString();
+                Assert.Equal(new[] { "お使いのバージョンは最新です。" }, check(update.PerformClick));
+                listener.Stop();
+            }
         }
     }
 }
