@@ -279,8 +279,8 @@ namespace Rexifer {
                         return this.searchTreeNodeByPath(n, dirList, dirIndex + 1);
                     }
                 }
-                // When a folder matches but nothing below it does, the search stops there
-                // and leaves the deepest matched folder selected.
+                // When a folder matches but none of its children does, the search stops there
+                // and leaves this deepest matched folder selected (a drive alone is not).
                 if (dirIndex > 1) {
                     this.SelectedNode = tn;
                 }
