@@ -90,23 +90,26 @@ namespace Rexifer.Tests
         [Fact]
         public void FileListTakesBackTheFilesItsUpdateRemoved()
         {
-            string dir = TestFiles.NewFolder();
-            string[] paths = new[] { "a", "b", "c" }.Select(n => TestFiles.Jpeg(Path.Combine(dir, n + ".jpg"), "2021:05:06 07:08:09")).ToArray();
-            Settings.Current.FileListShowConfirm = false;
-            using (var files = new FrmFileList(paths))
+            TestFiles.OnUiThread(() =>
             {
-                files.Show();
-                var list = (FileList)files.Controls.Find("lvFileList", true)[0];
-                var ts = (ToolStrip)files.Controls.Find("ts", true)[0];
-                TestFiles.Pump(() => ts.Enabled && list.ItemCount == 3);
-                list.Items[1].Checked = list.Items[2].Checked = false;
-                ts.Items["btnUpdate"].PerformClick();
-                TestFiles.Pump(() => ts.Enabled && list.ItemCount == 1);
+                string dir = TestFiles.NewFolder();
+                string[] paths = new[] { "a", "b", "c" }.Select(n => TestFiles.Jpeg(Path.Combine(dir, n + ".jpg"), "2021:05:06 07:08:09")).ToArray();
+                Settings.Current.FileListShowConfirm = false;
+                using (var files = new FrmFileList(paths))
+                {
+                    files.Show();
+                    var list = (FileList)files.Controls.Find("lvFileList", true)[0];
+                    var ts = (ToolStrip)files.Controls.Find("ts", true)[0];
+                    TestFiles.Pump(() => ts.Enabled && list.ItemCount == 3);
+                    list.Items[1].Checked = list.Items[2].Checked = false;
+                    ts.Items["btnUpdate"].PerformClick();
+                    TestFiles.Pump(() => ts.Enabled && list.ItemCount == 1);
 
-                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { drop });
-                TestFiles.Pump(() => ts.Enabled && list.ItemCount == 3);
-            }
+                    var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                    typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { drop });
+                    TestFiles.Pump(() => ts.Enabled && list.ItemCount == 3);
+                }
+            });
         }
 
         [Theory]

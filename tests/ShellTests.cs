@@ -19,29 +19,32 @@ namespace Rexifer.Tests
         [Fact]
         public void RootedPathSelectsItsFolderInTheTreeAndEnablesTheParentButton()
         {
-            string sub = Directory.CreateDirectory(Path.Combine(dir, "a")).FullName;
-            using (var tree = new ExplorerTreeViewWnd())
+            TestFiles.OnUiThread(() =>
             {
-                var listed = new System.Collections.Generic.List<string>();
-                tree.ViewList = (s, item) => listed.Add(item.Path);
-                tree.LoadRootNode();
+                string sub = Directory.CreateDirectory(Path.Combine(dir, "a")).FullName;
+                using (var tree = new ExplorerTreeViewWnd())
+                {
+                    var listed = new System.Collections.Generic.List<string>();
+                    tree.ViewList = (s, item) => listed.Add(item.Path);
+                    tree.LoadRootNode();
 
-                Assert.Equal(MoveDirectoryResult.Success, tree.OpenDirectory(sub, true));
-                Assert.Equal(sub, tree.SelectedItemPath);
-                Assert.Equal(new[] { sub }, listed);
-                // A path not found leaves its deepest existing folder selected and listed, once.
-                Assert.Equal(MoveDirectoryResult.NotFound, tree.OpenDirectory(Path.Combine(dir, "missing", "deeper"), true));
-                Assert.Equal(new[] { sub, dir }, listed);
-            }
+                    Assert.Equal(MoveDirectoryResult.Success, tree.OpenDirectory(sub, true));
+                    Assert.Equal(sub, tree.SelectedItemPath);
+                    Assert.Equal(new[] { sub }, listed);
+                    // A path not found leaves its deepest existing folder selected and listed, once.
+                    Assert.Equal(MoveDirectoryResult.NotFound, tree.OpenDirectory(Path.Combine(dir, "missing", "deeper"), true));
+                    Assert.Equal(new[] { sub, dir }, listed);
+                }
 
-            using (var bar = new ToolStripDirectory())
-            {
-                string parent = null;
-                bar.MoveParentDirectory = (s, e) => parent = (string)s;
-                bar.SetDirectory(sub);
-                bar.Items.Cast<ToolStripItem>().Single(i => i.Text == "一つ上のフォルダへ").PerformClick();
-                Assert.Equal(dir, parent);
-            }
+                using (var bar = new ToolStripDirectory())
+                {
+                    string parent = null;
+                    bar.MoveParentDirectory = (s, e) => parent = (string)s;
+                    bar.SetDirectory(sub);
+                    bar.Items.Cast<ToolStripItem>().Single(i => i.Text == "一つ上のフォルダへ").PerformClick();
+                    Assert.Equal(dir, parent);
+                }
+            });
         }
 
         [Fact]
@@ -76,19 +79,22 @@ namespace Rexifer.Tests
         [Fact]
         public void SendToShortcutIsRegisteredAndDeleted()
         {
-            using (var answer = new MessageBoxAnswer(DialogResult.OK))
-            using (var option = new FrmOption(OptionTabIndex.Settings))
+            TestFiles.OnUiThread(() =>
             {
-                option.Show();
-                option.Controls.Find("tbSendToDirectory", true)[0].Text = dir;
-                string shortcut = Path.Combine(dir, Properties.Resources.ShortcutFileName);
+                using (var answer = new MessageBoxAnswer(DialogResult.OK))
+                using (var option = new FrmOption(OptionTabIndex.Settings))
+                {
+                    option.Show();
+                    option.Controls.Find("tbSendToDirectory", true)[0].Text = dir;
+                    string shortcut = Path.Combine(dir, Properties.Resources.ShortcutFileName);
 
-                ((Button)option.Controls.Find("btnRegistShortcut", true)[0]).PerformClick();
-                Assert.Contains("Exec=", File.ReadAllText(shortcut));
-                ((Button)option.Controls.Find("btnDeleteShortcut", true)[0]).PerformClick();
-                Assert.False(File.Exists(shortcut));
-                Assert.Equal(new[] { "登録しました。", "削除しました。" }, answer.Texts);
-            }
+                    ((Button)option.Controls.Find("btnRegistShortcut", true)[0]).PerformClick();
+                    Assert.Contains("Exec=", File.ReadAllText(shortcut));
+                    ((Button)option.Controls.Find("btnDeleteShortcut", true)[0]).PerformClick();
+                    Assert.False(File.Exists(shortcut));
+                    Assert.Equal(new[] { "登録しました。", "削除しました。" }, answer.Texts);
+                }
+            });
         }
     }
 }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -79,6 +81,40 @@ namespace Rexifer.Tests
                 foreach (ToolStripItem sub in item.DropDownItems) items.Push(sub);
             }
             throw new ArgumentException(text);
+        }
+
+        private static readonly BlockingCollection<Action> uiWork = startUiThread();
+
+        private static BlockingCollection<Action> startUiThread()
+        {
+            var work = new BlockingCollection<Action>();
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                // Mono's context posts to the thread that made it first, so it is made here before any test runs.
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                ready.Set();
+                foreach (Action action in work.GetConsumingEnumerable()) action();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return work;
+        }
+
+        /// <summary>
+        /// Runs a test's body on the one thread that makes every window. Mono posts the background work
+        /// of all windows to one thread, and xunit moves between threads.
+        /// </summary>
+        public static void OnUiThread(Action body)
+        {
+            Exception error = null;
+            using (var done = new ManualResetEvent(false))
+            {
+                uiWork.Add(() => { try { body(); } catch (Exception e) { error = e; } done.Set(); });
+                done.WaitOne();
+            }
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
         /// <summary>Runs this thread's message loop until done, as the program's window would.</summary>

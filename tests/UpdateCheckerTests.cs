@@ -57,45 +57,49 @@ namespace Rexifer.Tests
         [Fact]
         public void NewerVersionIsOfferedTheSameIsLatestOnlyWhenAskedAndAFailureIsSaid()
         {
-            Settings.Current = new Settings();
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Version current = typeof(UpdateChecker).Assembly.GetName().Version;
-            string newer = new Version(current.Major, current.Minor, current.Build + 1).ToString();
-
-            using (HttpListener listener = serve())
+            TestFiles.OnUiThread(() =>
             {
-                served = newer;
-                Assert.Equal(new[] { "新しいバージョン (Ver." + newer + ") が公開されています。\nWebページを開きますか？" }, check(UpdateCheckMode.Startup));
-                served = current.ToString();
-                Assert.Equal(new[] { "お使いのバージョンは最新です。" }, check(UpdateCheckMode.User));
-                Assert.Empty(check(UpdateCheckMode.Startup));
-                listener.Stop();
-            }
-            Assert.Equal(new[] { "更新確認に失敗しました。" }, check(UpdateCheckMode.User));
+                Settings.Current = new Settings();
+                Version current = typeof(UpdateChecker).Assembly.GetName().Version;
+                string newer = new Version(current.Major, current.Minor, current.Build + 1).ToString();
+
+                using (HttpListener listener = serve())
+                {
+                    served = newer;
+                    Assert.Equal(new[] { "新しいバージョン (Ver." + newer + ") が公開されています。\nWebページを開きますか？" }, check(UpdateCheckMode.Startup));
+                    served = current.ToString();
+                    Assert.Equal(new[] { "お使いのバージョンは最新です。" }, check(UpdateCheckMode.User));
+                    Assert.Empty(check(UpdateCheckMode.Startup));
+                    listener.Stop();
+                }
+                Assert.Equal(new[] { "更新確認に失敗しました。" }, check(UpdateCheckMode.User));
+            });
         }
 
         [Fact]
         public void HelpMenuChecksWhenTheCheckAtStartIsOff()
         {
-            Settings.Current = new Settings();
-            Settings.Current.UpdateCheckOnStartup = false;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Version current = typeof(UpdateChecker).Assembly.GetName().Version;
-            string newer = new Version(current.Major, current.Minor, current.Build + 1).ToString();
-
-            using (HttpListener listener = serve())
-            using (var main = new FrmMain())
+            TestFiles.OnUiThread(() =>
             {
-                served = newer;
-                main.Show();
-                for (int i = 0; i < 100; i++) { Application.DoEvents(); Thread.Sleep(10); }
-                Assert.Equal(0, requests);
-                ToolStripMenuItem update = TestFiles.MenuItem(main.MainMenuStrip, "更新確認(&U)");
-                Assert.Equal(new[] { "新しいバージョン (Ver." + newer + ") が公開されています。\nWebページを開きますか？" }, check(update.PerformClick));
-                served = current.ToString();
-                Assert.Equal(new[] { "お使いのバージョンは最新です。" }, check(update.PerformClick));
-                listener.Stop();
-            }
+                Settings.Current = new Settings();
+                Settings.Current.UpdateCheckOnStartup = false;
+                Version current = typeof(UpdateChecker).Assembly.GetName().Version;
+                string newer = new Version(current.Major, current.Minor, current.Build + 1).ToString();
+
+                using (HttpListener listener = serve())
+                using (var main = new FrmMain())
+                {
+                    served = newer;
+                    main.Show();
+                    for (int i = 0; i < 100; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                    Assert.Equal(0, requests);
+                    ToolStripMenuItem update = TestFiles.MenuItem(main.MainMenuStrip, "更新確認(&U)");
+                    Assert.Equal(new[] { "新しいバージョン (Ver." + newer + ") が公開されています。\nWebページを開きますか？" }, check(update.PerformClick));
+                    served = current.ToString();
+                    Assert.Equal(new[] { "お使いのバージョンは最新です。" }, check(update.PerformClick));
+                    listener.Stop();
+                }
+            });
         }
     }
 }
