@@ -7,6 +7,7 @@ using Xunit;
 namespace Rexifer.Tests
 {
     /// <summary>The main window joining the tree, list, format bar and rename panel.</summary>
+    [Collection("Rexifer")]
     public class MainWindowTests
     {
         private readonly string dir = TestFiles.NewFolder();

@@ -4,6 +4,7 @@ using Xunit;
 namespace Rexifer.Tests
 {
     /// <summary>The options dialog's Format tab, through FrmOption's own load, check and save.</summary>
+    [Collection("Rexifer")]
     public class OptionFormatTests
     {
         [Fact]

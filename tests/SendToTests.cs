@@ -9,6 +9,7 @@ using Xunit;
 namespace Rexifer.Tests
 {
     /// <summary>Renaming the paths passed on the command line, as Program.Main does, and the rules under it.</summary>
+    [Collection("Rexifer")]
     public class SendToTests
     {
         public SendToTests()

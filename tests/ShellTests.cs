@@ -7,6 +7,7 @@ using Xunit;
 namespace Rexifer.Tests
 {
     /// <summary>The folder tree, file listing, shortcut and movie dates over the Windows Shell stand-ins.</summary>
+    [Collection("Rexifer")]
     public class ShellTests
     {
         private readonly string dir = TestFiles.NewFolder();

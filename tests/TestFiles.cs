@@ -83,28 +83,29 @@ namespace Rexifer.Tests
             throw new ArgumentException(text);
         }
 
-        private static readonly BlockingCollection<Action> uiWork = startUiThread();
+        private static BlockingCollection<Action> uiWork;
 
-        private static BlockingCollection<Action> startUiThread()
+        /// <summary>
+        /// Starts the one thread that makes every window, before any test runs (see WindowThread): Mono posts
+        /// the background work of all windows to the thread that made the first control.
+        /// </summary>
+        public static void StartUiThread()
         {
-            var work = new BlockingCollection<Action>();
+            uiWork = new BlockingCollection<Action>();
             var ready = new ManualResetEvent(false);
             var thread = new Thread(() =>
             {
-                // Mono's context posts to the thread that made it first, so it is made here before any test runs.
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 ready.Set();
-                foreach (Action action in work.GetConsumingEnumerable()) action();
+                foreach (Action action in uiWork.GetConsumingEnumerable()) action();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.WaitOne();
-            return work;
         }
 
         /// <summary>
-        /// Runs a test's body on the one thread that makes every window. Mono posts the background work
-        /// of all windows to one thread, and xunit moves between threads.
+        /// Runs a test's body on the one thread that makes every window; xunit moves between threads.
         /// </summary>
         public static void OnUiThread(Action body)
         {
@@ -127,6 +128,19 @@ namespace Rexifer.Tests
                 Thread.Sleep(10);
             }
             Assert.True(done());
+        }
+    }
+
+    /// <summary>All test classes share one collection, whose fixture starts the window thread before any test.</summary>
+    [CollectionDefinition("Rexifer")]
+    public class RexiferCollection : ICollectionFixture<RexiferCollection.WindowThread>
+    {
+        public class WindowThread
+        {
+            public WindowThread()
+            {
+                TestFiles.StartUiThread();
+            }
         }
     }
 

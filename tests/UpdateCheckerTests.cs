@@ -8,6 +8,7 @@ using Xunit;
 namespace Rexifer.Tests
 {
     /// <summary>The update check against a listener on this machine standing at the configured address.</summary>
+    [Collection("Rexifer")]
     public class UpdateCheckerTests
     {
         private string served;
