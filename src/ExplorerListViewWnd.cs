@@ -223,8 +223,9 @@ namespace Rexifer
 		/// </summary>
 		public void UpdateList()
 		{
-			// The handlers are attached for each call and removed in updateListCompleted. Calling
-			// this again while busy adds duplicate handlers, and RunWorkerAsync then throws.
+			// The handlers are attached for each call and removed in updateListCompleted, so a call
+			// while a load or an update runs is ignored.
+			if(bgwView.IsBusy) return;
 			bgwView.DoWork += new DoWorkEventHandler(updateListDoWork);
 			bgwView.RunWorkerCompleted += new RunWorkerCompletedEventHandler(updateListCompleted);
 			bgwView.ProgressChanged += new ProgressChangedEventHandler(updateListProgressChanged);

@@ -511,7 +511,7 @@ namespace Rexifer
 				ShellItem si = (ShellItem)e.Node.Tag;
 				// デスクトップに畳もうとしたとき
 				// マイコンピュータに畳もうとしたとき
-				if (si.DisplayName == tnDesktop.Name || e.Node.Equals(tnComputer))
+				if (e.Node.Equals(tnDesktop) || e.Node.Equals(tnComputer))
 				{
 					e.Cancel = true;
 					return;
@@ -552,9 +552,8 @@ namespace Rexifer
 						// DictionarySetting だと起動時にエラーが出るため
 						paths.AddRange(Settings.Current.ExpandedDirectories);
 					}
-					// Paths are appended without a duplicate check, so repeated expands add
-					// repeated entries.
-					paths.Add(si.Path);
+					// A path already in the list is not added again, so one collapse removes it.
+					if (!paths.Contains(si.Path)) paths.Add(si.Path);
 					Settings.Current.ExpandedDirectories = paths.ToArray();
 				}
 			}

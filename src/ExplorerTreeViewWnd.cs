@@ -186,17 +186,19 @@ namespace Rexifer {
                 if (this.SelectedNode == null || this.BaseNodeDocuments == null) {
                     foundNode = this.searchTreeNodeByPath(this.BaseNodeComputer, dirNames, 0);
                 } else {
-                    // A selection inside the documents node makes a drive path resolve under that
-                    // node instead of the computer node.
-                    if (this.SelectedNode.FullPath.IndexOf(this.BaseNodeDocuments.FullPath) < 0) {
+                    // A selection inside the documents node makes a drive path inside the documents
+                    // folder resolve under that node instead of the computer node.
+                    ShellItem shell = this.BaseNodeDocuments.Tag as ShellItem;
+                    string[] documentNames = shell.GetPath().Split(new char[] { '\\', '/' });
+                    if (this.SelectedNode.FullPath.IndexOf(this.BaseNodeDocuments.FullPath) < 0
+                        || dirNames.Length < documentNames.Length || string.Join("\\", dirNames, 0, documentNames.Length) != string.Join("\\", documentNames)) {
                         foundNode = this.searchTreeNodeByPath(this.BaseNodeComputer, dirNames, 0);
                     } else {
                         // パス開始フォルダの深さを計算
-                        ShellItem shell = this.BaseNodeDocuments.Tag as ShellItem;
                         // The depth of the documents folder sets the first path part to match. For
                         // example, a documents path of three parts starts matching dirNames at
                         // index 3.
-                        int index = shell.GetPath().Split(new char[] { '\\', '/' }).Length;
+                        int index = documentNames.Length;
                         foundNode = this.searchTreeNodeByPath(this.BaseNodeDocuments, dirNames, index);
                     }
                 }
@@ -207,7 +209,7 @@ namespace Rexifer {
                 }
                 this.BaseNodeNetwork.Expand();
                 // ノードからパス名を手で加工して、pathを修正する
-                Match match = Regex.Match(path, @"^\\\\(?<name>.*?)\\");
+                Match match = Regex.Match(path, @"^\\\\(?<name>[^\\]*)");
                 string nodeText = match.Groups["name"].Value;
                 if (!string.IsNullOrEmpty(nodeText)) {
                     TreeNode tn = null;
@@ -571,9 +573,8 @@ namespace Rexifer {
                 if (Settings.Current.ExpandedDirectories != null && Settings.Current.ExpandedDirectories.Length != 0 && !string.IsNullOrEmpty(Settings.Current.ExpandedDirectories[0])) {
                     lstExpandedDirecs.AddRange(Settings.Current.ExpandedDirectories);
                 }
-                // Expanding appends the path without checking for an existing entry;
-                // ExpandDirectories relies on clearing the list first to avoid duplicates.
-                lstExpandedDirecs.Add(shell.Path);
+                // A path already in the list is not added again, so one collapse removes it.
+                if (!lstExpandedDirecs.Contains(shell.Path)) lstExpandedDirecs.Add(shell.Path);
                 Settings.Current.ExpandedDirectories = lstExpandedDirecs.ToArray();
             }
             base.OnBeforeExpand(e);
@@ -616,6 +617,7 @@ namespace Rexifer {
             ShellItem shell = (ShellItem)e.Node.Tag;
             // Selecting the desktop node neither expands it nor raises ViewList.
             if (shell.DisplayName == this.m_shDesktop.DisplayName) {
+                this._cancelCollspage = false;
                 return;
             }
             // Only selections not caused by a click on the selected node or a right click expand

@@ -143,6 +143,7 @@ namespace Rexifer
                 this.cbExtentionImage.Checked = false;
                 this.cbExtentionMovie.Checked = false;
                 this.cbExtentionAudio.Checked = false;
+                this.cbHiddenFile.Checked = false;
 
                 // No type bit and every type bit both mean "all files"; e.g. Jpeg|Movie|Audio
                 // loads as only the all-files box ticked.
@@ -170,8 +171,6 @@ namespace Rexifer
                 // ran above.
                 if ((ext & FilterExtention.Hidden) == FilterExtention.Hidden)
                 {
-                    // Only set, never cleared, so a hidden box ticked before loading stays ticked
-                    // when the saved value lacks the flag.
                     cbHiddenFile.Checked = true;
                 }
             }

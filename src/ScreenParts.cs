@@ -112,10 +112,9 @@ namespace Rexifer
             // 読み込んだディレクトリを記録
             this.displayedDirectory = path;
 
-            // Only paths starting with an upper-case drive letter and colon, with this machine's
-            // root "/", or with a UNC "\\" prefix, may move up; a lower-case "c:" or a relative
-            // path disables the parent button.
-            if (!System.Text.RegularExpressions.Regex.IsMatch(path, @"^([A-Z]:|/)") && !System.Text.RegularExpressions.Regex.IsMatch(path, @"^\\\\"))
+            // Only paths starting with a drive letter and colon, with this machine's root "/", or
+            // with a UNC "\\" prefix, may move up; a relative path disables the parent button.
+            if (!System.Text.RegularExpressions.Regex.IsMatch(path, @"^([A-Za-z]:|/)") && !System.Text.RegularExpressions.Regex.IsMatch(path, @"^\\\\"))
             {
                 btnMoveParent.Enabled = false;
                 btnMoveParent.Tag = null;

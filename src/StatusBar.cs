@@ -172,11 +172,11 @@ namespace Rexifer
             {
                 if (_labProgressStatus != null && _prgProgress != null && _labProgressValue != null)
                 {
-                    // All three toggle together; showing them again makes the percentage visible
-                    // even in Marquee style.
+                    // All three toggle together, but the percentage stays hidden in Marquee style,
+                    // as ProgressStyle hides it.
                     _labProgressStatus.Visible = value;
                     _prgProgress.Visible = value;
-                    _labProgressValue.Visible = value;
+                    _labProgressValue.Visible = value && _prgProgress.Style != ProgressBarStyle.Marquee;
                     Update();
                 }
             }

@@ -46,9 +46,6 @@ namespace Rexifer
             this.GripStyle = ToolStripGripStyle.Hidden;
             this.Layout += new LayoutEventHandler(toolStript_Layout);
 
-            // This local hides the labFormat field; the margin set here goes to an unused label,
-            // and the field added to Items keeps its default margin.
-            ToolStripLabel labFormat = new ToolStripLabel("フォーマット");
             labFormat.Margin = new Padding(5, 0, 2, 0);
 
             tbFormat.AutoSize = false;
@@ -136,12 +133,16 @@ namespace Rexifer
             // フォーマット名のコントロールにセット
             for (int i = 0; i < settings.FormatList.Length; i++)
             {
-                // Entries without a name or pattern are skipped, so combo indices can fall out of
+                // Entries without a name or pattern are shown as "未定義", so combo indices stay in
                 // step with FormatList indices, which GetCurrentFormat and SelectedIndexChanged
                 // assume are the same.
                 if (!string.IsNullOrEmpty(settings.FormatList[i].Format) && !string.IsNullOrEmpty(settings.FormatList[i].Name))
                 {
                     cbFormatName.Items.Add(settings.FormatList[i].Name);
+                }
+                else
+                {
+                    cbFormatName.Items.Add("未定義");
                 }
             }
 

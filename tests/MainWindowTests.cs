@@ -62,6 +62,22 @@ namespace Rexifer.Tests
         }
 
         [Fact]
+        public void FormatBarGivesTheEntryOfTheChosenNameWhenAnEarlierEntryHasNoName()
+        {
+            TestFiles.OnUiThread(() =>
+            {
+                Settings.Current.FormatList = new[] { new RenameFormat("", "<y4>"), new RenameFormat("A", "<m2>"), new RenameFormat("B", "<d2>") };
+                using (var bar = new ToolStripFormat())
+                {
+                    bar.LoadSettings();
+                    var names = bar.Items.OfType<ToolStripComboBox>().Single();
+                    names.SelectedIndex = names.Items.IndexOf("B");
+                    Assert.Equal(new RenameFormat("B", "<d2>"), bar.GetCurrentFormat());
+                }
+            });
+        }
+
+        [Fact]
         public void ToolMenuUndoGivesTheRenamedFilesTheirOldNamesBack()
         {
             TestFiles.OnUiThread(() =>

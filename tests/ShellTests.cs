@@ -35,6 +35,10 @@ namespace Rexifer.Tests
                     // A path not found leaves its deepest existing folder selected and listed, once.
                     Assert.Equal(MoveDirectoryResult.NotFound, tree.OpenDirectory(Path.Combine(dir, "missing", "deeper"), true));
                     Assert.Equal(new[] { sub, dir }, listed);
+                    // With the user folder selected, a path outside it is still found from the computer node.
+                    tree.SelectedNode = tree.BaseNodeDocuments;
+                    Assert.Equal(MoveDirectoryResult.Success, tree.OpenDirectory(sub, true));
+                    Assert.Equal(sub, tree.SelectedItemPath);
                 }
 
                 using (var bar = new ToolStripDirectory())
