@@ -353,7 +353,7 @@ namespace Rexifer
 						buffers = reader.ReadBytes(4);
 						if (buffers[0] == 0xFF && buffers[1] == 0xD8)
 						{
-							isContinue = true; // JPEG として処理する
+							isJpeg = true; // JPEG として処理する
 						}
 						else
 						{
@@ -832,7 +832,7 @@ namespace Rexifer
 						uint count = reader.ReadUInt32(order == ByteOrder.MM);
 
 						// データバイト数
-						if (0 < format && _dataFormatSize.Length >= ((int)format - 1) && count >= 1)
+						if (0 < format && _dataFormatSize.Length > ((int)format - 1) && count >= 1)
 						{
 							ulong totalByteLength = (ulong)_dataFormatSize[(int)format - 1] * count;
 							if ((ulong)reader.Length < totalByteLength)
@@ -1355,7 +1355,7 @@ namespace Rexifer
 					data = this.FNumber;
 					break;
 				case DataTagId.ApertureValue:
-					data = this.MaxApertureValue;
+					data = this.FNumber;
 					break;
 				case DataTagId.OriginalDateTime:
 					data = this.OriginalDataTime;

@@ -127,10 +127,13 @@ namespace Rexifer
             Debugger.Add("Rename file list created");
             if (e.Cancelled)
             {
-                // A cancelled load means the form is closing. The worker is released here, and no
-                // name pass is started.
-                this._bgwSetNewName.Dispose();
-                this._bgwSetNewName = null;
+                // A cancelled load means the form is closing. The worker is released here, unless
+                // Dispose already released it while idle, and no name pass is started.
+                if (this._bgwSetNewName != null)
+                {
+                    this._bgwSetNewName.Dispose();
+                    this._bgwSetNewName = null;
+                }
             }
             else
             {
@@ -321,6 +324,16 @@ namespace Rexifer
                 this._bgwSetNewName.Dispose();
                 this._bgwSetNewName = null;
             }
+            else if (e.Error != null)
+            {
+                // The new names were not made, so nothing can be renamed from this list.
+                Debugger.Add(e.Error.ToString());
+                this.sb.ProgressVisible = false;
+                this.sb.Status = "新しいファイル名の作成に失敗しました";
+                this.ts.Enabled = true;
+                btnStart.Enabled = false;
+                btnUpdate.Enabled = false;
+            }
             else
             {
                 this.sb.ProgressVisible = false;
@@ -489,6 +502,12 @@ namespace Rexifer
         /// <param name="e">イベント</param>
         private void FrmFileList_DragDrop(object sender, DragEventArgs e)
         {
+            // While the toolbar is disabled the list or its new names are still being made, and a
+            // drop is refused as the file and folder buttons are.
+            if (!this.ts.Enabled)
+            {
+                return;
+            }
             Debugger.Add("Files dropped");
             // ドロップされたファイルを配列で取得する
             string[] fileType1Array = e.Data.GetData(

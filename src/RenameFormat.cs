@@ -179,10 +179,10 @@ namespace Rexifer
                     // baseDir以下のディレクトリを作らない(移動先直下に作成)
                     if (Settings.Current.DirectoryPreservation)
                     {
-                        // baseDir is reset whenever a file's folder does not contain the current
-                        // baseDir. Files from the same tree then keep their sub-path below the
-                        // target, while an unrelated folder starts a new base.
-                        if (string.IsNullOrEmpty(baseDir) || eInfo.FileInfo.DirectoryName.IndexOf(baseDir) < 0)
+                        // baseDir is reset whenever a file's folder is neither baseDir nor below it
+                        // (a sibling such as C:\ab is not below C:\a). Files from the same tree then
+                        // keep their sub-path below the target, while an unrelated folder starts a new base.
+                        if (string.IsNullOrEmpty(baseDir) || !(eInfo.FileInfo.DirectoryName + System.IO.Path.DirectorySeparatorChar).StartsWith(baseDir + System.IO.Path.DirectorySeparatorChar))
                         {
                             baseDir = eInfo.FileInfo.DirectoryName;
                         }
@@ -445,8 +445,8 @@ namespace Rexifer
         /// <returns>int</returns>
         public override int GetHashCode()
         {
-            // Uses the reference hash even though Equals compares by value.
-            return base.GetHashCode();
+            // Built from Name and Format, as Equals compares them.
+            return (this.Name + "\n" + this.Format).GetHashCode();
         }
 
 

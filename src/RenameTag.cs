@@ -616,7 +616,8 @@ namespace Rexifer
 			{
 				item = tag[0];
 				formChar = tag[1];
-				comma = tag[2];
+				// As in getDoubleTagValue, the suffix is the last character ("ISO3" gives '3').
+				comma = tag[3];
 				form = tag[3];
 			}
 			else
@@ -680,9 +681,8 @@ namespace Rexifer
 					case 'C': tagValue = string.Format("{0:N0}" , tagValueInt );
 						break;
 					case '3':
-					// The width comes from the fourth character; for "ISO3" there is none and the
-					// format becomes plain "D".
-					case '4': tagValue = string.Format( "{0:D" + form + "}" , tagValueInt );
+					// The width is the suffix itself: "IW4" and "ISO4" give four digits, "ISO3" three.
+					case '4': tagValue = string.Format( "{0:D" + comma + "}" , tagValueInt );
 						break;
 					default: tagValue = tagValueInt.ToString(); 
 						break;
@@ -1083,7 +1083,7 @@ namespace Rexifer
                     newDir = System.IO.Path.GetFullPath( folder );
 				}catch( Exception ex ){
 					newDir = string.Empty;
-					Logger.AddMessage( "移動先タグ：<MD" + num + "> 移動先: " + folder + "【指定されたフォルダが正しくありません】" );
+					Logger.AddMessage( "移動先タグ：<MD" + ( num + 1 ) + "> 移動先: " + folder + "【指定されたフォルダが正しくありません】" );
 					Debugger.Add( ex.Message );
 				}
 			}

@@ -113,6 +113,83 @@ namespace Rexifer.Tests
             });
         }
 
+        [Fact]
+        public void FileListIgnoresAnUpdateWhileItLoadsAndSaysWhenNewNamesFail()
+        {
+            TestFiles.OnUiThread(() =>
+            {
+                string dir = TestFiles.NewFolder();
+                string[] paths = { TestFiles.Jpeg(Path.Combine(dir, "a.jpg"), "2021:05:06 07:08:09") };
+                using (var files = new FrmFileList(paths))
+                {
+                    var ts = (ToolStrip)files.Controls.Find("ts", true)[0];
+                    // An update asked for while the list still loads is ignored.
+                    ((FileList)files.Controls.Find("lvFileList", true)[0]).UpdateList();
+                    files.Show();
+                    TestFiles.Pump(() => ts.Enabled);
+                    Assert.True(ts.Items["btnStart"].Enabled);
+                }
+
+                // A camera without its clock set writes "0000:00:00 00:00:00"; the date change then fails the names.
+                TestFiles.Jpeg(paths[0], "0000:00:00 00:00:00");
+                Settings.Current.RenameSettings.DateChangeEnable = true;
+                Settings.Current.RenameSettings.DateChangeHour = 4;
+                using (var files = new FrmFileList(paths))
+                {
+                    files.Show();
+                    var ts = (ToolStrip)files.Controls.Find("ts", true)[0];
+                    TestFiles.Pump(() => ts.Enabled);
+                    Assert.False(ts.Items["btnStart"].Enabled);
+                    Assert.Equal("新しいファイル名の作成に失敗しました", ((StatusBar)files.Controls.Find("sb", true)[0]).Status);
+                }
+            });
+        }
+
+        [Fact]
+        public void X3fWithAnEmbeddedJpegIsReadAsJpeg()
+        {
+            string dir = TestFiles.NewFolder();
+            byte[] jpeg = File.ReadAllBytes(TestFiles.Jpeg(Path.Combine(dir, "a.jpg"), "2021:05:06 07:08:09"));
+            // FOVb, version 2.2 (header 232 bytes), then the SECi section whose image data is the JPEG.
+            byte[] x3f = new byte[260 + jpeg.Length];
+            System.Text.Encoding.ASCII.GetBytes("FOVb").CopyTo(x3f, 0);
+            BitConverter.GetBytes(0x00020002).CopyTo(x3f, 4);
+            System.Text.Encoding.ASCII.GetBytes("SECi").CopyTo(x3f, 232);
+            jpeg.CopyTo(x3f, 260);
+            File.WriteAllBytes(Path.Combine(dir, "b.x3f"), x3f);
+
+            var item = new Exif(Path.Combine(dir, "b.x3f"));
+            Assert.Equal(ExifStatus.OK, item.Status);
+            Assert.Equal(new DateTime(2021, 5, 6, 7, 8, 9), item.OriginalDataTime);
+        }
+
+        [Fact]
+        public void WidthAndIsoTagsArePaddedToTheirDigits()
+        {
+            var item = new Exif(TestFiles.Jpeg(Path.Combine(TestFiles.NewFolder(), "a.jpg"), "2021:05:06 07:08:09"));
+            item.ImageWidth = 640;
+            item.ISO = 80;
+
+            RenameTag.Initialize(null);
+            new RenameFormat("size", "<IW4>-<ISO3>").SetNewFileNames(new[] { item }, null);
+            Assert.Equal("0640-080.jpg", item.NewFileName);
+        }
+
+        [Fact]
+        public void PreservedFoldersKeepOnlyTheSubFoldersOfTheFirstFolder()
+        {
+            string dir = TestFiles.NewFolder(), photos = TestFiles.NewFolder();
+            var items = new[] { "a", Path.Combine("a", "c"), "ab" }.Select(sub =>
+                new Exif(TestFiles.Jpeg(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, sub)).FullName, "p.jpg"), "2021:05:06 07:08:09"))).ToArray();
+            Settings.Current.MoveAfterRename = true;
+            Settings.Current.DirectoryPreservation = true;
+            Settings.Current.MoveDirectoryPathExif = photos;
+
+            RenameTag.Initialize(null);
+            Settings.Current.FormatList[0].SetNewFileNames(items, null);
+            Assert.Equal(new[] { photos, Path.Combine(photos, "c"), photos }, items.Select(i => i.NewFileDirectory));
+        }
+
         [Theory]
         [InlineData("<y4><m2><d2>-<RN>", "")]
         [InlineData("", "フォーマットが入力されていません。")]
