@@ -43,10 +43,11 @@ namespace Rexifer
 		}
 
 		// 後片付け
+		// A form never disposed comes here on the finalizer thread, which must not touch its
+		// controls or image: Dispose( true ) releases those.
 		~FrmOption()
 		{
-			btnHelp.Image.Dispose();
-			this.Dispose( true );
+			this.Dispose( false );
 		}
 
 		#region ＜イベント＞
@@ -201,10 +202,14 @@ namespace Rexifer
 			// direct children.
 			if ( disposing )
 			{
+				// The image is set in Load, so a form never shown has none.
+				if ( btnHelp.Image != null ) btnHelp.Image.Dispose();
+
 				// コントロール
-				for ( int i = 0; i < tc.TabPages.Count; i++ )
+				// A disposed control leaves its parent's collection, so each loop runs from the end.
+				for ( int i = tc.TabPages.Count - 1; i >= 0; i-- )
 				{
-					for ( int j = 0; j < tc.TabPages[i].Controls.Count; j++ )
+					for ( int j = tc.TabPages[i].Controls.Count - 1; j >= 0; j-- )
 					{
 						tc.TabPages[i].Controls[j].Dispose();
 					}

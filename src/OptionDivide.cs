@@ -309,6 +309,19 @@ namespace Rexifer
 					  "比較データ 変更", MessageBoxButtons.OK, MessageBoxIcon.None);
 				return;
 			}
+			// The folder is checked as btnCompareAdd_Click checks it.
+			if (this.tbMoveDirectory.Tag != null)
+			{
+				MessageBoxC.Show(OwnerWindow.Option, "移動先フォルダ：" + this.tbMoveDirectory.Tag.ToString(),
+					  "比較データ 変更", MessageBoxButtons.OK, MessageBoxIcon.None);
+				return;
+			}
+			if (string.IsNullOrEmpty(this.tbMoveDirectory.Text))
+			{
+				MessageBoxC.Show(OwnerWindow.Option, "移動先フォルダが指定されていません",
+					  "比較データ 変更", MessageBoxButtons.OK, MessageBoxIcon.None);
+				return;
+			}
 
 			var cpTraget = (CompareTarget)this.cbTarget.SelectedItem;
 			var compare = (Compare)this.cbCompare.SelectedItem;
@@ -323,7 +336,7 @@ namespace Rexifer
 			cpData.Value2 = cpValues.Length > 1 ? cpValues[1].Value : null;
 			cpData.ValueText1 = cpValues.Length > 0 ? cpValues[0].ToString() : null;
 			cpData.ValueText2 = cpValues.Length > 1 ? cpValues[1].ToString() : null;
-			cpData.MoveDirectoryPath = this.tbMoveDirectory.Text;
+			cpData.MoveDirectoryPath = FileControl.TrimTrailingSeparators(this.tbMoveDirectory.Text);
 			cpData.Target = cpTraget;
 			cpData.Compare = compare;
 
@@ -476,6 +489,7 @@ namespace Rexifer
 			this.dtCompare.Rows.InsertAt(row, index + 1);
 			this.dgvCompare.Rows[index + 1].Selected = true;
 
+			this.StatusChanged.Invoke(sender, e);
 			return;
 		}
 

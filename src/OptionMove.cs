@@ -130,9 +130,9 @@ namespace Rexifer
             // dropped so later rows keep their positions.
             for (int i = 0; i < 9; ++i)
             {
-                // The cast assumes the cell holds a string or null; a cell never edited holds null
-                // and falls into the empty branch.
-                var addDir = (String)dgvMoveSettingsFormat.Rows[i].Cells[(int)DataGridColumn.kMoveDirectory].Value;
+                // A cell never edited holds null and a cell the user cleared holds DBNull; both
+                // fall into the empty branch.
+                var addDir = dgvMoveSettingsFormat.Rows[i].Cells[(int)DataGridColumn.kMoveDirectory].Value as String;
                 if (String.IsNullOrEmpty(addDir))
                 {
                     directories.Add(String.Empty);
@@ -425,7 +425,7 @@ namespace Rexifer
                 var errorMessage = String.Empty;
 
                 // 入力値の内容チェック
-                var addDir = (String)dataGridView.Rows[e.RowIndex].Cells[(int)DataGridColumn.kMoveDirectory].Value;
+                var addDir = dataGridView.Rows[e.RowIndex].Cells[(int)DataGridColumn.kMoveDirectory].Value as String;
                 var changedAddDir = String.Empty;
                 if (null != addDir)
                 {

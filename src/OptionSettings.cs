@@ -188,7 +188,7 @@ namespace Rexifer {
 			
 			string shortcutPath = string.Empty;
 			// An empty box stops here, before Path.Combine. An invalid path makes the try block
-			// below throw, and the handler then returns without a message.
+			// below throw, and the handler then says so.
 			string directory = this.tbSendToDirectory.Text;
 			if (string.IsNullOrEmpty(directory)) {
 				MessageBoxC.Show(OwnerWindow.Option, "ショートカットを登録するフォルダが入力されていません。", "ショートカット登録 (SendTo)", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -213,6 +213,7 @@ namespace Rexifer {
 			}
 			catch {
 				// パスが不正
+				MessageBoxC.Show(OwnerWindow.Option, "指定されたフォルダが正しくありません。", "ショートカット登録 (SendTo)", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
 
@@ -255,9 +256,19 @@ namespace Rexifer {
 		/// <param name="e"></param>
 		private void btnDeleteShortcut_Click(object sender, EventArgs e) {
 
-			// There is no empty check here. An empty box gives just the file name, which is then
-			// looked up relative to the working directory.
-			string shortcutPath = Path.Combine(this.tbSendToDirectory.Text, Resources.ShortcutFileName);
+			// An empty box or an invalid path is refused as the register button refuses them.
+			if (string.IsNullOrEmpty(this.tbSendToDirectory.Text)) {
+				MessageBoxC.Show(OwnerWindow.Option, "ショートカットを登録するフォルダが入力されていません。", "ショートカット削除 (SendTo)", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				return;
+			}
+			string shortcutPath;
+			try {
+				shortcutPath = Path.Combine(this.tbSendToDirectory.Text, Resources.ShortcutFileName);
+			}
+			catch {
+				MessageBoxC.Show(OwnerWindow.Option, "指定されたフォルダが正しくありません。", "ショートカット削除 (SendTo)", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				return;
+			}
 			if (File.Exists(shortcutPath) == false) {
 				MessageBoxC.Show(OwnerWindow.Option, "登録されていません。", "ショートカット削除 (SendTo)", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
