@@ -445,7 +445,9 @@ namespace Rexifer
 			}
 
 			// 時差設定
-			if ( Settings.Current.RenameSettings.TimeDifferenceEnable ) 
+			// An empty capture date (a camera whose clock was never set) stays the minimum value,
+			// which has no earlier time to shift to.
+			if ( Settings.Current.RenameSettings.TimeDifferenceEnable && dt.Ticks > 0 ) 
 			{
                 // Only the time of day of the parsed setting is used, so "09:00" shifts by nine
                 // hours; a setting that does not parse throws here.
@@ -463,7 +465,7 @@ namespace Rexifer
 			}
 
 			// 年月日計算モード設定
-			if ( Settings.Current.RenameSettings.DateChangeEnable )
+			if ( Settings.Current.RenameSettings.DateChangeEnable && dt.Ticks > 0 )
 			{ 
 				// Times before the change hour count toward the previous day; e.g. with change
 				// time 04:00, a shot at 02:30 is dated the day before, and its hour prints as 26.

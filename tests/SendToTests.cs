@@ -130,10 +130,9 @@ namespace Rexifer.Tests
                     Assert.True(ts.Items["btnStart"].Enabled);
                 }
 
-                // A camera without its clock set writes "0000:00:00 00:00:00"; the date change then fails the names.
-                TestFiles.Jpeg(paths[0], "0000:00:00 00:00:00");
-                Settings.Current.RenameSettings.DateChangeEnable = true;
-                Settings.Current.RenameSettings.DateChangeHour = 4;
+                // A time difference in the settings file that is no time fails the names.
+                Settings.Current.RenameSettings.TimeDifferenceEnable = true;
+                Settings.Current.RenameSettings.TimeDifference = "x";
                 using (var files = new FrmFileList(paths))
                 {
                     files.Show();
@@ -143,6 +142,22 @@ namespace Rexifer.Tests
                     Assert.Equal("新しいファイル名の作成に失敗しました", ((StatusBar)files.Controls.Find("sb", true)[0]).Status);
                 }
             });
+        }
+
+        [Fact]
+        public void PhotoWithoutADateIsNotShiftedByTheTimeDifferenceOrTheDateChange()
+        {
+            // A camera whose clock was never set writes "0000:00:00 00:00:00".
+            var item = new Exif(TestFiles.Jpeg(Path.Combine(TestFiles.NewFolder(), "a.jpg"), "0000:00:00 00:00:00"));
+            Settings.Current.RenameSettings.TimeDifferenceEnable = true;
+            Settings.Current.RenameSettings.TimeDifferenceMode = TimeDifferenceMode.Subtraction;
+            Settings.Current.RenameSettings.TimeDifference = "09:00:00";
+            Settings.Current.RenameSettings.DateChangeEnable = true;
+            Settings.Current.RenameSettings.DateChangeHour = 4;
+
+            RenameTag.Initialize(null);
+            Settings.Current.FormatList[0].SetNewFileNames(new[] { item }, null);
+            Assert.Equal("00010101-000000-0.jpg", item.NewFileName);
         }
 
         [Fact]
