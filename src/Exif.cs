@@ -891,6 +891,11 @@ namespace Rexifer
 								this.setExifData(bytes, tagId, order, format, count);
 							}
 						}
+						else
+						{
+							// 型が不明なデータは値 (4バイト) を読み飛ばし、次のエントリへ進む
+							reader.Seek(4, SeekOrigin.Current);
+						}
 					}
 					i++;
 				}
